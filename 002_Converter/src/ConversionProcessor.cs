@@ -58,15 +58,15 @@ namespace Converter {
             converter.Resolution = resolution;
             converter.ProgressHandler = progressHandler;
 
-            if (!filePath.EndsWith("\\"))
+            if (!filePath.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                filePath += "\\";
+                filePath += Path.DirectorySeparatorChar;
             }
 
             converter.InputFile = filePath + inputFileName + GetSourceFileExtension();
 
-            if (!currentFilesPath.EndsWith("\\")){
-                currentFilesPath += "\\";
+            if (!currentFilesPath.EndsWith(Path.DirectorySeparatorChar.ToString())){
+                currentFilesPath += Path.DirectorySeparatorChar;
             }
 
             converter.OutputFile = currentFilesPath + fileName + selectedFilesFormat.Extension;

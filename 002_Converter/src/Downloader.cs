@@ -102,7 +102,7 @@ namespace Converter {
 				webClient.Headers.Add(HttpRequestHeader.ContentType, "application/x-www-form-urlencoded");
 				webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(DownloadProgressChanged);
 				webClient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(DownloadFileCompleted);
-				webClient.DownloadFileAsync(new Uri(url), path + "\\" + outputFile + extension);
+				webClient.DownloadFileAsync(new Uri(url), path + System.IO.Path.DirectorySeparatorChar + outputFile + extension);
 			}
 		}
 		NonCriticalErrorHandler nonCriticalErrorHandler;
@@ -114,8 +114,8 @@ namespace Converter {
 				converter.ConvertationEnded += new Converter11.ConverEventHandler(ConvertationEnded);
 				converter.Format = format;
 				converter.Resolution = resolution;
-				converter.InputFile = path + "\\" + outputFile + extension; 
-				converter.OutputFile = path + "\\" + outputFile + format.Extension; 
+				converter.InputFile = path + System.IO.Path.DirectorySeparatorChar + outputFile + extension; 
+				converter.OutputFile = path + System.IO.Path.DirectorySeparatorChar + outputFile + format.Extension; 
 				converter.ProgressHandler = new Conversion11ProgressDelegate(ConversionProgressChanged);
 				
 				converter.Convert();

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 namespace Converter.Components.DataGrid {
-    public class DataGrid : DataGridView {
+    public partial class DataGrid : DataGridView {
         bool isGroupped,
             hasInserts,
             colSorted = false;

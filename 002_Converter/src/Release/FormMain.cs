@@ -463,11 +463,11 @@ namespace Converter
             var OpenFile = new DataGridViewLinkColumn();
             OpenFile.Name = "OpenFile";
             OpenFile.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+            dataGridViewDownloadList.Columns.Add(OpenFile);
             OpenFile.UseColumnTextForLinkValue = true;
             OpenFile.Text = "Open";
             OpenFile.Width = 100;
             OpenFile.HeaderText = "Action";
-            dataGridViewDownloadList.Columns.Add(OpenFile);
 
             var Path = new DataGridViewTextBoxColumn();
             Path.DataPropertyName = "TargetFilePath";
@@ -724,8 +724,8 @@ namespace Converter
                 i++;
                 if (movie.Progress == 0)
                 {
-                    string path = FileManager.GetFileFolder(currentPath + "\\" + movie.Name + selectedFormat.Extension);
-                    string name = FileManager.GetFileNameWithoutFolderNorExtension(currentPath + "\\" + movie.Name + selectedFormat.Extension);
+                    string path = FileManager.GetFileFolder(currentPath + Path.DirectorySeparatorChar + movie.Name + selectedFormat.Extension);
+                    string name = FileManager.GetFileNameWithoutFolderNorExtension(currentPath + Path.DirectorySeparatorChar + movie.Name + selectedFormat.Extension);
                     
                     if (path == string.Empty || !Directory.Exists(path))
                     {
@@ -735,7 +735,7 @@ namespace Converter
                     SetStatusLabelText(StatusLabelText.Downloading);
                     SetProgress(1, i, null, 0); 
 
-                    movie.TargetFilePath = path + "\\" + name + selectedFormat.Extension;
+                    movie.TargetFilePath = path + Path.DirectorySeparatorChar + name + selectedFormat.Extension;
 
                     new Downloader(movie.MovieUrl, selectedFormat, GetResolution(), path, name, SetProgress, ConversionCompleteHandler, i, NonCriticalStopDownloadHandler).Start();
                     
@@ -1477,11 +1477,11 @@ namespace Converter
             var OpenFile = new DataGridViewLinkColumn();
             OpenFile.Name = "OpenFile";
             OpenFile.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+            dataGridViewFiles.Columns.Add(OpenFile);
             OpenFile.UseColumnTextForLinkValue = true;
             OpenFile.Text = "Open";
             OpenFile.Width = 100;
             OpenFile.HeaderText = "Action";
-            dataGridViewFiles.Columns.Add(OpenFile);
 
             var Url = new DataGridViewTextBoxColumn();
             Url.DataPropertyName = "MovieUrl";

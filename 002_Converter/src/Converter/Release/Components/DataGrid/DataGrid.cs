@@ -9,7 +9,7 @@ using ClipExtractor.Business.Controls.DataGridView;
 namespace Converter.Components.DataGrid
 {
     [System.ComponentModel.DesignerCategory("")]
-    public class DataGrid : System.Windows.Forms.DataGridView
+    public partial class DataGrid : System.Windows.Forms.DataGridView
     {
         private System.ComponentModel.IContainer components = null;
         protected override void Dispose(bool disposing)

@@ -1,0 +1,3 @@
+// The namespace that the auto-updated solutions in ExtendedSolutions import; it holds no class of its own.
+namespace ClipsBusiness {
+}
