@@ -40,7 +40,7 @@ namespace Converter {
                 }
             });
             thread.IsBackground = true;
-            thread.Start();
+            form.Load += delegate { thread.Start(); };
             Application.Run(form);
         }
     }

@@ -426,7 +426,7 @@ namespace Converter
                 movie = ((List<Movie>)this.bs.DataSource)[row.Index];
                 if (movie.Progress == 100 || movie.Progress == 0)
                 {
-                    dataGridViewDownloadList.Rows.Remove(row);
+                    bs.Remove(movie);
                 }
             }
         }
@@ -779,7 +779,7 @@ namespace Converter
         {
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new EventHandler(ConversionCompleteHandler), null);
+                this.BeginInvoke(new EventHandler(ConversionCompleteHandler), sender, e);
             }
             else
             {
@@ -1276,7 +1276,7 @@ namespace Converter
             if (this.InvokeRequired)
             {
                 backConverter = (Converter11)sender;
-                this.BeginInvoke(new EventHandler(ConversionFilesCompleteHandler), null);
+                this.BeginInvoke(new EventHandler(ConversionFilesCompleteHandler), sender, e);
             }
             else
             {
@@ -1434,7 +1434,7 @@ namespace Converter
                 movie = ((List<Movie>)this.fs.DataSource)[row.Index];
                 if (movie.Progress == 100 || movie.Progress == 0)
                 {
-                    dataGridViewFiles.Rows.Remove(row);
+                    fs.Remove(movie);
                 }
             }
         }
