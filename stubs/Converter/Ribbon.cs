@@ -314,12 +314,13 @@ namespace System.Windows.Forms {
         public RibbonTextBox() {
             label.AutoSize = true;
             row.Layout += delegate {
-                int x = 0;
+                int x = 0, height = 0;
                 foreach (Control control in row.Controls) {
                     control.Location = new Point(x, control == label ? 3 : 0);
                     x += control.Width + 2;
+                    height = Math.Max(height, control.Height);
                 }
-                row.Size = new Size(x, textBox.Height);
+                row.Size = new Size(x, height);
             };
             textBox.Leave += delegate { EndEdit(); };
             row.Controls.Add(label);
@@ -365,7 +366,8 @@ namespace System.Windows.Forms {
 
         public RibbonComboBox() {
             arrow.Text = "\u25BE";
-            arrow.Size = new Size(22, textBox.Height);
+            arrow.AutoSize = true;
+            arrow.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             arrow.Click += delegate {
                 ShowDropDown(arrow, DropDownItems, delegate(RibbonItem item) {
                     TextBoxText = item.Text;

@@ -9,8 +9,10 @@ namespace ClipExtractor.Business.Controls {
     /// </summary>
     public class ResolutionSelectorPopup : Form {
         private ListBox listBoxResolutions = new ListBox();
+        private ExtendedFinder.Resolution[] resolutions;
 
         public ResolutionSelectorPopup(ExtendedFinder.Resolution[] resolutions) {
+            this.resolutions = resolutions;
             Text = "Select the video quality";
             ClientSize = new Size(240, 160);
             FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -25,11 +27,9 @@ namespace ClipExtractor.Business.Controls {
             AcceptButton = buttonOk;
 
             listBoxResolutions.Dock = DockStyle.Fill;
-            listBoxResolutions.Format += delegate(object sender, ListControlConvertEventArgs e) {
-                e.Value = e.ListItem.ToString().Replace("W", "").Replace("H", " x ");
-            };
             foreach (ExtendedFinder.Resolution resolution in resolutions) {
-                listBoxResolutions.Items.Add(resolution);
+                // W1280H720 reads "1280 x 720"
+                listBoxResolutions.Items.Add(resolution.ToString().Replace("W", "").Replace("H", " x "));
             }
             listBoxResolutions.SelectedIndex = 0;
             listBoxResolutions.DoubleClick += delegate { DialogResult = DialogResult.OK; };
@@ -43,7 +43,7 @@ namespace ClipExtractor.Business.Controls {
         /// </summary>
         public ExtendedFinder.Resolution Selection {
             get {
-                return (ExtendedFinder.Resolution)listBoxResolutions.SelectedItem;
+                return resolutions[listBoxResolutions.SelectedIndex];
             }
         }
     }
