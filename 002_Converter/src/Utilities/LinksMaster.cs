@@ -11,10 +11,14 @@ namespace ClipExtractor.Business.Tools {
         }
 
         public static void OpenLink(LinkTypes linkType) {
-            switch (linkType) {
-                case LinkTypes.SuggestYourWebsite:
-                    Process.Start(ConfigurationManager.AppSettings["suggestYourWebsiteLink"]);
-                    break;
+            try {
+                switch (linkType) {
+                    case LinkTypes.SuggestYourWebsite:
+                        Process.Start(ConfigurationManager.AppSettings["suggestYourWebsiteLink"]);
+                        break;
+                }
+            } catch {
+                //could not open the URL, as the Upgrade tab
             }
         }
     }
