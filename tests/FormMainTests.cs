@@ -19,8 +19,8 @@ namespace Tests {
     /// The program's window as Program starts it, under the X display; its settings are kept in a folder of the test's own.
     /// </summary>
     public class FormMainTests : IDisposable {
-        private const string Page = "<meta name=\"title\" content=\"Found clip\">\n<script>var a = {\"args\": {\"url_encoded_fmt_stream_map\": "
-            + "\"quality=medium\\u0026url=http%3A%2F%2Fcdn.example.com%2Fclip.flv%3Fitag%3D18\"}};</script>";
+        private static readonly string Page = MovieFinderTests.YouTubePage("Found clip",
+            @"quality=medium\u0026url=http%3A%2F%2Fcdn.example.com%2Fclip.flv%3Fitag%3D18");
         private readonly string folder = Path.Combine(Path.GetTempPath(), "formmain-tests-" + Guid.NewGuid().ToString("N"));
         private readonly List<string> messages = new List<string>();
         private readonly System.Windows.Forms.Timer dialogCloser = new System.Windows.Forms.Timer();

@@ -12,7 +12,7 @@ namespace Tests {
         private const string SdUrl = "http://r1.example.com/videoplayback?id=7&itag=18";
         private const string HdUrl = "http://r2.example.com/videoplayback?id=8&itag=22&signature=CDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789AUCDEFGHIJKLMNOPQRSTB";
 
-        private static string YouTubePage(string title, params string[] streams) {
+        internal static string YouTubePage(string title, params string[] streams) {
             return "<meta name=\"title\" content=\"" + title + "\">\n<script>var ytplayer = {\"args\": {\"url_encoded_fmt_stream_map\": \""
                 + string.Join(",", streams) + "\"}};</script>";
         }
