@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Net.Sockets;
 using System.Reflection;
@@ -228,6 +229,26 @@ namespace Tests {
                 Get<RibbonButton>(form, "ribbonButtonClearDownloads").PerformClick();
                 Assert.Empty(Downloads(form));
                 Assert.Equal(3, messages.Count);
+            } finally {
+                form.SafeExitHandler();
+            }
+        }
+
+        [Fact]
+        public void DownloadList_OpenLinkOfAnUnfinishedClip_SaysTheFileIsNotThereYet() {
+            FormMain form = Open();
+            try {
+                Downloads(form).Add(new Movie { Name = "a" });
+                Get<BindingSource>(form, "bs").ResetBindings(false);
+                Application.DoEvents();
+                DataGridView grid = Get<DataGridView>(form, "dataGridViewDownloadList");
+                DataGridViewCell open = grid.Rows[0].Cells["OpenFile"];
+                Assert.Equal("Open", open.FormattedValue);
+                Rectangle cell = grid.GetCellDisplayRectangle(open.ColumnIndex, 0, false);
+                Point click = new Point(cell.X + open.ContentBounds.X + open.ContentBounds.Width / 2, cell.Y + open.ContentBounds.Y + open.ContentBounds.Height / 2);
+                typeof(DataGridView).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, click.X, click.Y, 0) });
+                Assert.Contains("Looks like the media file doesn't exist yet. This may happen if its conversion or download is not yet finished.", messages);
             } finally {
                 form.SafeExitHandler();
             }

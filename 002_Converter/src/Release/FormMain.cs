@@ -466,6 +466,7 @@ namespace Converter
             dataGridViewDownloadList.Columns.Add(OpenFile);
             OpenFile.UseColumnTextForLinkValue = true;
             OpenFile.Text = "Open";
+            dataGridViewDownloadList.CellFormatting += (sender, e) => { if (e.ColumnIndex == OpenFile.Index) e.Value = OpenFile.Text; };
             OpenFile.Width = 100;
             OpenFile.HeaderText = "Action";
 
@@ -1480,6 +1481,7 @@ namespace Converter
             dataGridViewFiles.Columns.Add(OpenFile);
             OpenFile.UseColumnTextForLinkValue = true;
             OpenFile.Text = "Open";
+            dataGridViewFiles.CellFormatting += (sender, e) => { if (e.ColumnIndex == OpenFile.Index) e.Value = OpenFile.Text; };
             OpenFile.Width = 100;
             OpenFile.HeaderText = "Action";
 
