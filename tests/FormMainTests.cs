@@ -197,13 +197,21 @@ namespace Tests {
                     Assert.Contains("The folder where you want to save your files doesn't exist. Please use the \"Browse\" button to select another folder.", messages);
 
                     saveIn.TextBoxText = folder;
+                    Downloads(form).Insert(0, new Movie { Name = "done", Progress = 100 });
+                    Downloads(form).Add(new Movie { Name = "next", MovieUrl = Downloads(form)[1].MovieUrl });
+                    Get<BindingSource>(form, "bs").ResetBindings(false);
                     Get<RibbonButton>(form, "ribbonButtonStartDownload").PerformClick();
+                    DataGridView grid = Get<DataGridView>(form, "dataGridViewDownloadList");
+                    grid.ClearSelection();
+                    grid.Rows[0].Selected = true;
+                    Get<RibbonButton>(form, "ribbonButtonRemoveDownload").PerformClick();
                     WaitFor(() => messages.Contains("Download completed"));
                 }
                 Movie movie = Downloads(form)[0];
                 Assert.Equal(100, movie.Progress);
                 Assert.Equal(Path.Combine(folder, "Found clip.mp4"), movie.TargetFilePath);
                 Assert.True(new FileInfo(movie.TargetFilePath).Length > 0);
+                Assert.True(File.Exists(Downloads(form)[1].TargetFilePath));
             } finally {
                 form.SafeExitHandler();
             }
@@ -274,6 +282,30 @@ namespace Tests {
                 Assert.True(File.Exists(list[0].TargetFilePath));
             } finally {
                 form.SafeExitHandler();
+            }
+        }
+
+        [Fact]
+        public void DataGrid_PeriodGrouping_HeaderClicksRegroupEachSortWithoutLosingRows() {
+            using (Form form = new Form()) {
+                Converter.Components.DataGrid.DataGrid grid = new Converter.Components.DataGrid.DataGrid { AllowUserToAddRows = false, Dock = DockStyle.Fill };
+                form.Controls.Add(grid);
+                grid.Columns.Add(new DataGridViewTextBoxColumn { ValueType = typeof(DateTime), SortMode = DataGridViewColumnSortMode.Automatic });
+                foreach (DateTime date in new[] { new DateTime(2026, 1, 1), new DateTime(2026, 1, 2), new DateTime(2026, 2, 1) }) grid.Rows.Add(date);
+                form.Show();
+                grid.EnablePeriodGrouping(0);
+                Func<string> rows = delegate {
+                    List<string> dates = new List<string>();
+                    foreach (DataGridViewRow row in grid.Rows) dates.Add(row.Cells[0].Value == null ? "-" : ((DateTime)row.Cells[0].Value).ToString("M.d"));
+                    return string.Join(",", dates);
+                };
+                Rectangle header = grid.GetCellDisplayRectangle(0, -1, false);
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, header.X + header.Width / 2, header.Y + header.Height / 2, 0);
+                foreach (string expected in new[] { "-,1.1,1.2,-,2.1", "-,2.1,-,1.2,1.1", "-,1.1,1.2,-,2.1" }) {
+                    foreach (string handler in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                        typeof(DataGridView).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { click });
+                    Assert.Equal(expected, rows());
+                }
             }
         }
 

@@ -58,14 +58,23 @@ namespace Tests {
                 web.Pages.Add("www.youtube.com/watch?v=abc", YouTubePage("Clip", Sd, Hd));
                 ExtendedFinder finder = new ExtendedFinder(false, true);
                 ExtendedFinder.Resolution[] offered = null;
+                ExtendedFinder.Resolution chosen = ExtendedFinder.Resolution.W1280H720;
                 finder.SelectResolution = delegate(ExtendedFinder.Resolution[] resolutions) {
                     offered = resolutions;
-                    return ExtendedFinder.Resolution.W1280H720;
+                    return chosen;
                 };
                 finder.FindByUrl("http://www.youtube.com/watch?v=abc");
 
                 Assert.Equal(new[] { ExtendedFinder.Resolution.W640H360, ExtendedFinder.Resolution.W1280H720 }, offered);
                 Assert.Equal(HdUrl, finder.Result.MovieUrl);
+
+                web.Pages.Add("www.youtube.com/watch?v=low", YouTubePage("Clip",
+                    @"quality=large\u0026url=http%3A%2F%2Fr3.example.com%2Fv%3Fitag%3D135", @"quality=small\u0026url=http%3A%2F%2Fr4.example.com%2Fv%3Fitag%3D15"));
+                chosen = ExtendedFinder.Resolution.W400H226;
+                finder.FindByUrl("http://www.youtube.com/watch?v=low");
+
+                Assert.Equal(new[] { ExtendedFinder.Resolution.W854H480, ExtendedFinder.Resolution.W400H226 }, offered);
+                Assert.Equal("http://r4.example.com/v?itag=15", finder.Result.MovieUrl);
             }
         }
 

@@ -95,7 +95,7 @@ namespace Converter.Components.DataGrid {
 
             int loweredBy = 0;
             foreach (int index in toUse) {
-                this.Rows.RemoveAt(index - loweredBy);
+                this.Rows.RemoveAt(ascSorting ? index - loweredBy : index);
                 loweredBy++;
             }
         }
@@ -125,7 +125,7 @@ namespace Converter.Components.DataGrid {
                 for (int i = this.Rows.Count - 1; i > -1; i--) {
                     DateTime date = (DateTime)this[dateColumnIndex, i].Value;
                     if ((countMonth != date.Month) || (countYear != date.Year)) {
-                        list.Add(i + list.Count);
+                        list.Insert(0, this.Rows.Count - 1 - i + list.Count);
                         countMonth = date.Month;
                         countYear = date.Year;
                     }

@@ -54,7 +54,7 @@ namespace Converter.Formats {
             ThreeGPForMobile = 5,
             FlashVideo = 6,
             MP3 = 7,
-            WMV = 8,
+            WMV = 9,
             WMA = 10,
             MPG = 11,
             iPad = 12,

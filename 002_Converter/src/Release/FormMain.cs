@@ -37,6 +37,7 @@ namespace Converter
         private bool downloadStopPressed = false;
         private bool automaticallyStartDownload = false;
         private BindingSource bs = new BindingSource();
+        private Movie downloadingMovie;
         private AdvancedFormat selectedFormat = AdvancedFormatCollection.Instance[0];
 
         #endregion
@@ -734,6 +735,7 @@ namespace Converter
                     }                    
 
                     SetStatusLabelText(StatusLabelText.Downloading);
+                    downloadingMovie = movie;
                     SetProgress(1, i, null, 0); 
 
                     movie.TargetFilePath = path + Path.DirectorySeparatorChar + name + selectedFormat.Extension;
@@ -978,7 +980,7 @@ namespace Converter
                 {
                     ribbonButtonStartDownload.Enabled = true;
                 }
-                ((List<Movie>)bs.DataSource)[lineIndex].Progress = 0;
+                downloadingMovie.Progress = 0;
                 bs.ResetBindings(false); 
             }
         }
@@ -991,7 +993,7 @@ namespace Converter
             }
             else
             {
-                if (IsDownloadStoppped(downloader, ((List<Movie>)bs.DataSource)[lineIndex]))
+                if (IsDownloadStoppped(downloader, downloadingMovie))
                 {
                     if(!canExitSafely)
                     {
@@ -1006,10 +1008,10 @@ namespace Converter
                 }
 
                 dataGridViewDownloadList.SuspendLayout();
-                ((List<Movie>)bs.DataSource)[lineIndex].Progress = e;
+                downloadingMovie.Progress = e;
                 if (totalBytes > 0)
                 {
-                    ((List<Movie>)bs.DataSource)[lineIndex].Size = (totalBytes / 1024).ToString("N") + " Kb";
+                    downloadingMovie.Size = (totalBytes / 1024).ToString("N") + " Kb";
                 }
                 dataGridViewDownloadList.ResumeLayout();
                
