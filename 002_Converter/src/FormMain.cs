@@ -14,7 +14,6 @@ using ClipExtractor.Shared.Utilities;
 using ClipExtractor.Business.Controls.DataGridView;
 using ClipExtractor.Business.Tools;
 using ClipExtractor.Business.Multimedia.ClipConverting;
-using ClipExtractor.Business.Multimedia.Plugin;
 using Update.Framework;
 using Converter.Managers;
 using Converter.Components.DataGrid;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Xml;
-using ClipsBusiness;
 
 namespace MovieFinder.ExtendedSolutions
 {

@@ -2,7 +2,6 @@ using System;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Xml;
-using ClipsBusiness;
 
 namespace MovieFinder.ExtendedSolutions
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.Text.RegularExpressions;
-using ClipsBusiness;
 
 namespace MovieFinder.ExtendedSolutions
 {

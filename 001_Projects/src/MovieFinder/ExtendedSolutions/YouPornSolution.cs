@@ -1,6 +1,5 @@
 using System;
 using System.Text.RegularExpressions;
-using ClipsBusiness;
 
 namespace MovieFinder.ExtendedSolutions
 {

@@ -36,7 +36,3 @@ namespace ClipExtractor.Business.Multimedia.ClipConverting.Util {
         }
     }
 }
-
-// FormMain imports this namespace; it holds no class of its own.
-namespace ClipExtractor.Business.Multimedia.Plugin {
-}
