@@ -14,7 +14,7 @@ namespace Converter {
         private string inputFileName;
         private string currentFilesPath;
 
-        private ClipExtractor.Business.Multimedia.Converter.ConverEventHandler conversionEndedHandler;
+        private ClipExtractor.Business.Multimedia.Converter.ConvertEventHandler conversionEndedHandler;
         private Format selectedFilesFormat;
         private Resolution resolution;
         private Conversion11ProgressDelegate progressHandler;
@@ -28,7 +28,7 @@ namespace Converter {
         /// <param name="currentFilesPath">The current files path.</param>
         /// <param name="conversionEndedHandler">The conversion ended handler.</param>
         /// <param name="selectedFilesFormat">The selected format for the file.</param>
-        public ConversionProcessor(Movie clip, string filePath, string inputFileName, string fileName, string currentFilesPath, ClipExtractor.Business.Multimedia.Converter.ConverEventHandler conversionEndedHandler, Format selectedFilesFormat, Resolution resolution, Conversion11ProgressDelegate progressHandler) {
+        public ConversionProcessor(Movie clip, string filePath, string inputFileName, string fileName, string currentFilesPath, ClipExtractor.Business.Multimedia.Converter.ConvertEventHandler conversionEndedHandler, Format selectedFilesFormat, Resolution resolution, Conversion11ProgressDelegate progressHandler) {
             this.clip = clip;
             this.filePath = filePath;
             this.fileName = fileName;
@@ -53,7 +53,7 @@ namespace Converter {
         /// </summary>
         private void ConvertAsync() {
             Converter11 converter = new Converter11();
-            converter.ConvertationEnded += new Converter11.ConverEventHandler(conversionEndedHandler.Invoke);
+            converter.ConvertationEnded += new Converter11.ConvertEventHandler(conversionEndedHandler.Invoke);
             converter.Format = selectedFilesFormat;
             converter.Resolution = resolution;
             converter.ProgressHandler = progressHandler;

@@ -111,7 +111,7 @@ namespace Converter {
 			System.ComponentModel.AsyncCompletedEventArgs args = e;
 			if (!args.Cancelled && args.Error == null) {
 				converter = new Converter11();
-				converter.ConvertationEnded += new Converter11.ConverEventHandler(ConvertationEnded);
+				converter.ConvertationEnded += new Converter11.ConvertEventHandler(ConvertationEnded);
 				converter.Format = format;
 				converter.Resolution = resolution;
 				converter.InputFile = path + System.IO.Path.DirectorySeparatorChar + outputFile + extension; 

@@ -64,7 +64,7 @@ namespace Converter
             {
                 if (!this.Visible)
                 {
-                    ShowBaloon(ConfigurationManager.AppSettings["appName"] + " is running in background mode. Click the icon in the system tray to activate.");
+                    ShowBalloon(ConfigurationManager.AppSettings["appName"] + " is running in background mode. Click the icon in the system tray to activate.");
                 }
             }
             AddUrlFromArguments();
@@ -102,7 +102,7 @@ namespace Converter
     
         public void ExitApplication(object sender, EventArgs e)
         {
-            ShowBaloon("Exiting the application. Please wait...");
+            ShowBalloon("Exiting the application. Please wait...");
             if (downloadInProgress || conversionInProgress)
             {                
                 canExitSafely = true;
@@ -165,7 +165,7 @@ namespace Converter
             ReadDefaultSettings();
             SetDownloadDefaults();
             SetFilesDefaults();
-            SetVErsionNumber();
+            SetVersionNumber();
             AddUrlFromArguments();
 
             updatesTimer = new System.Threading.Timer(new TimerCallback(CheckForUpdates), null, 10000, 30000);
@@ -189,17 +189,17 @@ namespace Converter
         {
             updatesTimer.Dispose();
 
-            UpdateManager updManader =
+            UpdateManager updateManager =
                 new UpdateManager(ConfigurationManager.AppSettings["projectName"]);
 
-            updManader.CheckForUpdates();
+            updateManager.CheckForUpdates();
         }
 
         private void AddUrlFromArguments()
         {
             if (url != "" && NotHomePage())
             {
-                ShowBaloon("Please wait while getting the movie information...");
+                ShowBalloon("Please wait while getting the movie information...");
                 GetMovieFromUrl(url);
             }
         }
@@ -223,13 +223,13 @@ namespace Converter
             return true;
         }
         
-        private void SetVErsionNumber()
+        private void SetVersionNumber()
         {            
             labelApplicationName.Text = ConfigurationManager.AppSettings["appName"];
             labelVersion.Text = "Version: " + GetType().Assembly.GetName().Version.ToString();
         }
 
-        private void ShowBaloon(string message)
+        private void ShowBalloon(string message)
         {
             notifyIconMain.ShowBalloonTip(10000, ConfigurationManager.AppSettings.Get("appName"), message, ToolTipIcon.Info);
         }
@@ -551,7 +551,7 @@ namespace Converter
                 {
                     DownloadMoviesOnList();
                 }
-                ShowBaloon("Clip added to list");
+                ShowBalloon("Clip added to list");
             }
         }
 
@@ -992,7 +992,7 @@ namespace Converter
             }
             else
             {
-                if (IsDownloadStoppped(downloader, downloadingMovie))
+                if (IsDownloadStopped(downloader, downloadingMovie))
                 {
                     if(!canExitSafely)
                     {
@@ -1028,7 +1028,7 @@ namespace Converter
             }
         }
 
-        private bool IsDownloadStoppped(Downloader downloader, Movie clip)
+        private bool IsDownloadStopped(Downloader downloader, Movie clip)
         {
             if (downloadStopPressed)
             {
@@ -1593,7 +1593,7 @@ namespace Converter
                 {
                     ConvertMoviesOnList();
                 }
-                ShowBaloon("File added to list");
+                ShowBalloon("File added to list");
             }
         }
         public bool FileIsCorrect(string extension)
@@ -1771,7 +1771,7 @@ namespace Converter
             }
             if (fileRejected)
             {
-                ShowBaloon("Not all files were added.");
+                ShowBalloon("Not all files were added.");
             }
         }
 

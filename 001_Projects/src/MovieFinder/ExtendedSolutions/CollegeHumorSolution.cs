@@ -6,7 +6,7 @@ using MovieFinder.Tools;
 
 namespace MovieFinder.ExtendedSolutions {
     public class CollegeHumorSolution : IExtendedSiteSolution, IResolutionProvider {
-        public Movie GetMovie(string url, string pageContent, bool hdIfPosiible) {
+        public Movie GetMovie(string url, string pageContent, bool hdIfPossible) {
             try {
 
                 //Выделяем список  запросов к плееру
@@ -61,7 +61,7 @@ namespace MovieFinder.ExtendedSolutions {
                 if (youtubeId.Length > 0) {
                     string youtubeUrl = YouTubeSolution.GetUrlById(youtubeId[0]);
                     return new YouTubeSolution{SelectResolution = selectResolution}
-                        .GetMovie(youtubeUrl, WebHelper.GetResponseString(youtubeUrl), hdIfPosiible);
+                        .GetMovie(youtubeUrl, WebHelper.GetResponseString(youtubeUrl), hdIfPossible);
                 }
                 
                 //Если не удалось выделить ссылку на видеофайл - ничего не возвращаем

@@ -9,9 +9,9 @@ namespace MovieFinder.ExtendedSolutions
     /// </summary>
     public class VimeoSolution : IExtendedSiteSolution
     {
-        private static readonly Regex configSecionRegex = new Regex("{config:(.+?)};", RegexOptions.Compiled | RegexOptions.Singleline);
-        private static readonly Regex filesSecionRegex = new Regex("\"files\":{(.+?)}", RegexOptions.Compiled);
-        private static readonly Regex videoSecionRegex = new Regex("\"video\":{(.+?)}", RegexOptions.Compiled);
+        private static readonly Regex configSectionRegex = new Regex("{config:(.+?)};", RegexOptions.Compiled | RegexOptions.Singleline);
+        private static readonly Regex filesSectionRegex = new Regex("\"files\":{(.+?)}", RegexOptions.Compiled);
+        private static readonly Regex videoSectionRegex = new Regex("\"video\":{(.+?)}", RegexOptions.Compiled);
         private static readonly Regex signatureRegex = new Regex("\"signature\":\"(.+?)\"", RegexOptions.Compiled);
         private static readonly Regex timestampRegex = new Regex("\"timestamp\":(\\d+)", RegexOptions.Compiled);
         private static readonly Regex idRegex = new Regex("\"id\":(\\d+)", RegexOptions.Compiled);
@@ -19,7 +19,7 @@ namespace MovieFinder.ExtendedSolutions
 
         public Movie GetMovie(string url, string pageContent, bool hdIfPossible)
         {
-            var match = configSecionRegex.Match(pageContent);
+            var match = configSectionRegex.Match(pageContent);
             if (!match.Success) return null;
             string config = match.Groups[1].Value;
 
@@ -27,7 +27,7 @@ namespace MovieFinder.ExtendedSolutions
             if (string.IsNullOrEmpty(config)) return null;
 
             // Get a "video" section string.
-            match = videoSecionRegex.Match(config);
+            match = videoSectionRegex.Match(config);
             if (!match.Success) return null;
             string video = match.Groups[1].Value;
 
@@ -36,7 +36,7 @@ namespace MovieFinder.ExtendedSolutions
 
             // Files section is not required.  Used to obtain quality.
             string files = null;
-            match = filesSecionRegex.Match(config);
+            match = filesSectionRegex.Match(config);
             if (match.Success) files = match.Groups[1].Value;
 
             // Signature value.

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace Converter.Components.DataGrid {
     public partial class DataGrid : DataGridView {
-        bool isGroupped,
+        bool isGrouped,
             hasInserts,
             colSorted = false;
         int[] ascGroupIndexes,
@@ -66,7 +66,7 @@ namespace Converter.Components.DataGrid {
 
         private void AddGrouping() {
             this.hasInserts = true;
-            this.isGroupped = true;
+            this.isGrouped = true;
             FillAscIndexes();
             FillDescIndexes();
             if (ascSorting) {
@@ -154,7 +154,7 @@ namespace Converter.Components.DataGrid {
         }
         protected override void OnSorted(EventArgs e) {
             base.OnSorted(e);
-            if (this.isGroupped) {
+            if (this.isGrouped) {
                 if (this.Columns[this.dateColumnIndex].HeaderCell.SortGlyphDirection == SortOrder.Ascending) {
                     ascSorting = true;
                 } else {

@@ -13,7 +13,7 @@ namespace ClipExtractor.Business.Multimedia {
     /// The converters' base: the handler of their ConvertationEnded event.
     /// </summary>
     public class Converter {
-        public delegate void ConverEventHandler(object sender, EventArgs e);
+        public delegate void ConvertEventHandler(object sender, EventArgs e);
     }
 
     /// <summary>
@@ -26,7 +26,7 @@ namespace ClipExtractor.Business.Multimedia {
         private Process process;
         private bool stopped;
 
-        public event ConverEventHandler ConvertationEnded;
+        public event ConvertEventHandler ConvertationEnded;
 
         public Format Format { get; set; }
 
