@@ -53,22 +53,22 @@ namespace MovieFinder.ExtendedSolutions
                 var mv = new Movie();
 
                 var document = new XmlDocument();
-                var result = new XmlDocument();
+                var config = new XmlDocument();
 
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://www.spike.com/ui/xml/mediaplayer/mediagen.groovy?videoId=" + id);
-                HttpWebRequest request2 = (HttpWebRequest)WebRequest.Create("http://www.spike.com/ui/xml/mediaplayer/config.groovy?ifilmId=" + id);
+                HttpWebRequest configRequest = (HttpWebRequest)WebRequest.Create("http://www.spike.com/ui/xml/mediaplayer/config.groovy?ifilmId=" + id);
                 request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
-                request2.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
+                configRequest.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
 
                 document.Load(request.GetResponse().GetResponseStream());
-                result.Load(request2.GetResponse().GetResponseStream());
+                config.Load(configRequest.GetResponse().GetResponseStream());
 
                 mv.MovieUrl = document.GetElementsByTagName("video")[0]["item"]["rendition"]["src"].InnerText;
 
                 string name = null;
                 try
                 {
-                    name = result.GetElementsByTagName("configuration")[0]["gui"]["share"]["embed"]["title"].InnerText;
+                    name = config.GetElementsByTagName("configuration")[0]["gui"]["share"]["embed"]["title"].InnerText;
                 }
                 catch (Exception)
                 {

@@ -89,16 +89,16 @@ namespace MovieFinder.ExtendedSolutions
             if (match.Success) name = match.Groups[1].Value;
 
             // Get a movie link.
-            string play_redir = String.Format("http://player.vimeo.com/play_redirect?clip_id={0}&sig={1}&time={2}&quality={3}&type=moogaloop_local&embed_location=", id, signature, timestamp, quality);
+            string playRedirectUrl = String.Format("http://player.vimeo.com/play_redirect?clip_id={0}&sig={1}&time={2}&quality={3}&type=moogaloop_local&embed_location=", id, signature, timestamp, quality);
 
             string link = null;
 
-            if (string.IsNullOrEmpty(play_redir))
+            if (string.IsNullOrEmpty(playRedirectUrl))
                 return null;
 
             try
             {
-                var request = (HttpWebRequest)WebRequest.Create(play_redir);
+                var request = (HttpWebRequest)WebRequest.Create(playRedirectUrl);
                 var rnd = new Random();
                 request.UserAgent = rnd.Next(0, 1) == 0 ? "Mozilla/4.0 (compatible; MSIE 8.0; Windows NT 6.1; WOW64; Trident/4.0; GTB6.6; SLCC2; .NET CLR 2.0.50727; .NET CLR 3.5.30729; .NET CLR 3.0.30729; Media Center PC 6.0; InfoPath.2; .NET4.0C; .NET4.0E; FDM)" : "Mozilla/5.0 (Windows; U; Windows NT 6.1; ru; rv:1.9.2.11) Gecko/20101012 Firefox/3.6.11;";
                 request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;

@@ -48,9 +48,9 @@ namespace MovieFinder.ExtendedSolutions
                 stream.Write(String.Format("user_id={0}&clip_id={1}&video_id={2}", userID, clipID, videoID));
                 stream.Close();
 
-                var stream2 = new StreamReader(request.GetResponse().GetResponseStream());
+                var reader = new StreamReader(request.GetResponse().GetResponseStream());
 
-                string result = stream2.ReadToEnd();
+                string result = reader.ReadToEnd();
 
                 string filename = new Regex("filename=(.+?)(?:&|$)").Match(result).Groups[1].Value;
 

@@ -12,11 +12,11 @@ namespace MovieFinder.ExtendedSolutions
         {
             try
             {
-                var rg2 = new Regex("flv_url=(http\\S+?\\.(?:mp4|flv).*?)&amp;|\\.addVariable\\(.flv_url.+?'(http\\S+?)'");
-                var rg3 = new Regex("<title>(.+?) - XVIDEOS\\.COM</title>");
-                var movieMatch = rg2.Match(pageContent);
+                var movieUrlRegex = new Regex("flv_url=(http\\S+?\\.(?:mp4|flv).*?)&amp;|\\.addVariable\\(.flv_url.+?'(http\\S+?)'");
+                var titleRegex = new Regex("<title>(.+?) - XVIDEOS\\.COM</title>");
+                var movieMatch = movieUrlRegex.Match(pageContent);
                 string movieUrl = movieMatch.Groups[1].Success ? movieMatch.Groups[1].Value : movieMatch.Groups[2].Value;
-                string name = rg3.Match(pageContent).Groups[1].Value;
+                string name = titleRegex.Match(pageContent).Groups[1].Value;
 
                 if (string.IsNullOrEmpty(movieUrl))
                 {
