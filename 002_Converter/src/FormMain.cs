@@ -1551,25 +1551,25 @@ namespace Converter
 
         private string GetFileDialogFilter()
         {
-            string sufix = "All supported types";
-            string prefix = " | ";
+            string description = "All supported types";
+            string patterns = " | ";
             int i = 0;
             foreach (AdvancedFormat format in AdvancedFormatCollection.Instance)
             {
                 if (i != 0)
                 {
-                    prefix += ";*" + format.Extension;    
+                    patterns += ";*" + format.Extension;    
                 }
                 else
                 {
-                    prefix += "*" + format.Extension;
+                    patterns += "*" + format.Extension;
                 }
                 i++;
             }
 
-            prefix += ";*.mpeg;*.mkv";
+            patterns += ";*.mpeg;*.mkv";
 
-            return sufix + prefix;            
+            return description + patterns;            
         }
 
         private void AddClipToFilesList(Movie clip)
@@ -1752,10 +1752,10 @@ namespace Converter
                 GMessageBox.ShowError("Only video files can be dropped here!");
             }
 
-            string[] file = (string[])e.Data.GetData(DataFormats.FileDrop);
+            string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
             bool fileRejected = false;
 
-            foreach (string f in file)
+            foreach (string f in files)
             {
                 if (IsFileAllowedForDrop(f))
                 {

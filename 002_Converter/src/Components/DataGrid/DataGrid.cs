@@ -46,8 +46,7 @@ namespace Converter.Components.DataGrid {
         public List<object> SelectedItems {
             get {
                 List<Object> selected = new List<Object>();
-                DataGridViewSelectedRowCollection selectedR = this.SelectedRows;
-                foreach (DataGridViewRow row in selectedR) {
+                foreach (DataGridViewRow row in this.SelectedRows) {
                     selected.Add(row.Tag);
                 }
 
@@ -102,15 +101,15 @@ namespace Converter.Components.DataGrid {
 
         private void FillAscIndexes() {
             if (ascGroupIndexes.Length == 0) {
-                int countMonth = 0;
-                int countYear = -1;
+                int currentMonth = 0;
+                int currentYear = -1;
                 List<int> list = new List<int>();
                 foreach (DataGridViewRow row in this.Rows) {
                     DateTime date = (DateTime)this[dateColumnIndex, row.Index].Value;
-                    if ((countMonth != date.Month) || (countYear != date.Year)) {
+                    if ((currentMonth != date.Month) || (currentYear != date.Year)) {
                         list.Add(row.Index + list.Count);
-                        countMonth = date.Month;
-                        countYear = date.Year;
+                        currentMonth = date.Month;
+                        currentYear = date.Year;
                     }
                 }
                 ascGroupIndexes = list.ToArray();
@@ -119,15 +118,15 @@ namespace Converter.Components.DataGrid {
 
         private void FillDescIndexes() {
             if (descGroupIndexes.Length == 0) {
-                int countMonth = 0;
-                int countYear = -1;
+                int currentMonth = 0;
+                int currentYear = -1;
                 List<int> list = new List<int>();
                 for (int i = this.Rows.Count - 1; i > -1; i--) {
                     DateTime date = (DateTime)this[dateColumnIndex, i].Value;
-                    if ((countMonth != date.Month) || (countYear != date.Year)) {
+                    if ((currentMonth != date.Month) || (currentYear != date.Year)) {
                         list.Insert(0, this.Rows.Count - 1 - i + list.Count);
-                        countMonth = date.Month;
-                        countYear = date.Year;
+                        currentMonth = date.Month;
+                        currentYear = date.Year;
                     }
                 }
                 descGroupIndexes = list.ToArray();
