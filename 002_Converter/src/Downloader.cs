@@ -108,8 +108,7 @@ namespace Converter {
 		NonCriticalErrorHandler nonCriticalErrorHandler;
 		
 		private void DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e) {
-			System.ComponentModel.AsyncCompletedEventArgs args = e;
-			if (!args.Cancelled && args.Error == null) {
+			if (!e.Cancelled && e.Error == null) {
 				converter = new Converter11();
 				converter.ConvertationEnded += new Converter11.ConvertEventHandler(ConvertationEnded);
 				converter.Format = format;
@@ -120,23 +119,23 @@ namespace Converter {
 				
 				converter.Convert();
 				isConverting = true;
-			} else if (args.Error != null && !args.Cancelled) {
-				ErrorHandler.ErrorManager.Current.HandleError(args.Error.StackTrace, args.Error.Message + " This may happen if your computer is protected by a firewall. Please make sure to put the application on the exceptions list.", false);
-				nonCriticalErrorHandler((int)lineIndex);
+			} else if (e.Error != null && !e.Cancelled) {
+				ErrorHandler.ErrorManager.Current.HandleError(e.Error.StackTrace, e.Error.Message + " This may happen if your computer is protected by a firewall. Please make sure to put the application on the exceptions list.", false);
+				nonCriticalErrorHandler(lineIndex);
 			}
 		}
 
 		private void DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e) {
 			if (format.Extension == ".flv") {
-				downloadProgressDelegate((int)e.ProgressPercentage, lineIndex, this, (int)e.TotalBytesToReceive);
+				downloadProgressDelegate(e.ProgressPercentage, lineIndex, this, (int)e.TotalBytesToReceive);
 			} else {
-				downloadProgressDelegate((int)((double)e.ProgressPercentage * 0.85), (int)lineIndex, this, (int)e.TotalBytesToReceive);
+				downloadProgressDelegate((int)(e.ProgressPercentage * 0.85), lineIndex, this, (int)e.TotalBytesToReceive);
 			}
 		}
 
 		private void ConversionProgressChanged(int progress, string fileName, Converter11 converter) {
 			downloadProgressDelegate(
-				(int)((double)85 + (((double)progress) * 0.15)), 
+				(int)(85 + progress * 0.15), 
 				lineIndex, 
 				this, 
 				0);

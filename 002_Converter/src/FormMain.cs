@@ -900,7 +900,6 @@ namespace Converter
         private void ButtonChangeSaveInClickHandler(object sender, EventArgs e)
         {
             FolderBrowserDialog dialog = new FolderBrowserDialog();
-            AdvancedFormat format = selectedFormat;
 
             dialog.SelectedPath = ribbonTextBoxDownloadsSaveIn.TextBoxText;
             try
@@ -1211,7 +1210,7 @@ namespace Converter
         {
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new ClipExtractor.Business.Multimedia.Conversion11ProgressDelegate(ConversionProgressHandler), progress, fileName, converter);
+                this.BeginInvoke(new Conversion11ProgressDelegate(ConversionProgressHandler), progress, fileName, converter);
             }
             else
             {
@@ -1319,7 +1318,6 @@ namespace Converter
 
         private void ChangeFileStatus(Converter11 converter)
         {
-            int i = 0;
             foreach (Movie movie in (List<Movie>)fs.DataSource)
             {
                 if (movie.MovieUrl == converter.InputFile)
@@ -1330,7 +1328,6 @@ namespace Converter
                     fs.ResetBindings(false);
                     break;
                 }
-                i++;
             }
         }
 
@@ -1716,7 +1713,6 @@ namespace Converter
         private void ButtonChangeFilesSaveInClickHandler(object sender, EventArgs e)
         {
             FolderBrowserDialog dialog = new FolderBrowserDialog();
-            AdvancedFormat format = selectedFilesFormat;
 
             dialog.SelectedPath = ribbonTextBoxFilesSaveTo.TextBoxText;
             try
