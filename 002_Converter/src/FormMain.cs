@@ -827,11 +827,11 @@ namespace Converter
         private void FillResolutionsList()
         {
             AdvancedFormat format = selectedFormat;
-            if (format.Id == 5) //Http3G
+            if (format.Id == (int)AdvancedFormatCollection.FormatTypes.ThreeGPForMobile)
             {
                 FormatManager.Current.FillInResolutions(ResolutionCollection.Instance3gp.ToArray(), ribbonComboBoxQuality, DownloadResolutionSelectedHandler);
             }
-            else if (format.Id == 13 || format.Id == 4) //wp7
+            else if (format.Id == (int)AdvancedFormatCollection.FormatTypes.WP7 || format.Id == (int)AdvancedFormatCollection.FormatTypes.MP4WindowsMobile)
             {
                 FormatManager.Current.FillInResolutions(ResolutionCollection.InstanceWP7.ToArray(), ribbonComboBoxQuality, DownloadResolutionSelectedHandler);
 
@@ -839,7 +839,7 @@ namespace Converter
                 ribbonComboBoxQuality.Tag = ribbonComboBoxQuality.DropDownItems[index].Tag;
                 ribbonComboBoxQuality.TextBoxText = ribbonComboBoxQuality.DropDownItems[index].Text;
             }
-            else if (format.Id == 6 || format.Id == 7 || format.Id == 10) //mp3, aac, caf
+            else if (format.Id == (int)AdvancedFormatCollection.FormatTypes.FlashVideo || format.Id == (int)AdvancedFormatCollection.FormatTypes.MP3 || format.Id == (int)AdvancedFormatCollection.FormatTypes.WMA)
             {
                 FormatManager.Current.FillInResolutions(new Resolution[1]{ ResolutionCollection.Instance[0]} , ribbonComboBoxQuality, DownloadResolutionSelectedHandler);
             }
@@ -1673,11 +1673,11 @@ namespace Converter
         private void FillFilesResolutionsList()
         {
             AdvancedFormat format = selectedFilesFormat;
-            if (format.Id == 5) //Http3G
+            if (format.Id == (int)AdvancedFormatCollection.FormatTypes.ThreeGPForMobile)
             {
                 FormatManager.Current.FillInResolutions(ResolutionCollection.Instance3gp.ToArray(), ribbonComboBoxFilesQuality, FilesResolutionSelectedHandler);
             }
-            else if (format.Id == 13 || format.Id == 4) //wp7
+            else if (format.Id == (int)AdvancedFormatCollection.FormatTypes.WP7 || format.Id == (int)AdvancedFormatCollection.FormatTypes.MP4WindowsMobile)
             {
                 FormatManager.Current.FillInResolutions(ResolutionCollection.InstanceWP7.ToArray(), ribbonComboBoxFilesQuality, FilesResolutionSelectedHandler);
 
@@ -1685,7 +1685,7 @@ namespace Converter
                 ribbonComboBoxFilesQuality.Tag = ribbonComboBoxFilesQuality.DropDownItems[index].Tag;
                 ribbonComboBoxFilesQuality.TextBoxText = ribbonComboBoxFilesQuality.DropDownItems[index].Text;
             }
-            else if (format.Id == 6 || format.Id == 7 || format.Id == 10) //mp3, aac, caf
+            else if (format.Id == (int)AdvancedFormatCollection.FormatTypes.FlashVideo || format.Id == (int)AdvancedFormatCollection.FormatTypes.MP3 || format.Id == (int)AdvancedFormatCollection.FormatTypes.WMA)
             {
                 FormatManager.Current.FillInResolutions(new Resolution[1] { ResolutionCollection.Instance[0] }, ribbonComboBoxFilesQuality, FilesResolutionSelectedHandler);
             }
