@@ -64,19 +64,19 @@ namespace MovieFinder.ExtendedSolutions
                 return null;
 
             // Determine quality
-            bool? hd, sd;
+            bool hd, sd;
             string quality = null;
             if (!string.IsNullOrEmpty(files))
             {
                 hd = files.Contains("\"hd\"");
                 sd = files.Contains("\"sd\"");
 
-                if (hd.Value || sd.Value)
+                if (hd || sd)
                 {
                     if (hdIfPossible)
-                        quality = hd.Value ? "hd" : "sd";
+                        quality = hd ? "hd" : "sd";
                     else
-                        quality = sd.Value ? "sd" : "hd";
+                        quality = sd ? "sd" : "hd";
                 }
             }
             
