@@ -53,6 +53,14 @@ namespace Tests {
         }
 
         [Fact]
+        public void YouTube_SignatureFirstInTheQuery_KeepsTheQuestionMark() {
+            Movie movie = Find("http://www.youtube.com/watch?v=abc", true, new Dictionary<string, object> {
+                { "www.youtube.com/watch?v=abc", YouTubePage("Clip", @"quality=hd720\u0026url=http%3A%2F%2Fr5.example.com%2Fv%3Fs%3D" + Signature + "%26itag%3D22") }
+            });
+            Assert.Equal("http://r5.example.com/v?" + HdUrl.Substring(HdUrl.IndexOf("signature=")) + "&itag=22", movie.MovieUrl);
+        }
+
+        [Fact]
         public void YouTube_WithResolutionSelector_AsksAmongTheOfferedResolutions() {
             using (LocalWeb web = new LocalWeb()) {
                 web.Pages.Add("www.youtube.com/watch?v=abc", YouTubePage("Clip", Sd, Hd));
@@ -94,6 +102,16 @@ namespace Tests {
             Assert.Throws<LimitException>(() => new ExtendedFinder(true, false).FindByUrl("http://vimeo.com/123"));
         }
 
+        [Fact]
+        public void Crackle_PlaylistWithoutAFileId_AsksForNoDetails() {
+            using (LocalWeb web = new LocalWeb()) {
+                web.Pages.Add("www.crackle.com/c/show", "<embed flashvars=\"fpl=42&\">");
+                Assert.Throws<MovieNotFoundException>(() => new ExtendedFinder(false, false).FindByUrl("http://www.crackle.com/c/show"));
+                Assert.Contains("crackle.com/app/Playlist.ashx?id=42", web.Requested);
+                Assert.DoesNotContain(web.Requested, url => url.Contains("VidDetails"));
+            }
+        }
+
         [Theory]
         [InlineData("http://www.metacafe.com/watch/yt-abc/clip/", SolutionsManager.SourceSites.YOUTUBE_FROM_METACAFE)]
         [InlineData("http://metacafe.com/watch/123/clip/", SolutionsManager.SourceSites.METACAFE)]
@@ -118,6 +136,8 @@ namespace Tests {
                 "www.metacafe.com/watch/123/clip/", "<param name=\"flashvars\" value=\"title=Metacafe%20clip&mediaData=%7B%22mediaURL%22%3A%22http%3A%5C%2F%5C%2Fcdn.example.com%5C%2Fmc.mp4%22%2C%22key%22%3A%22k1%22%7D\">");
             yield return Site("http://www.dailymotion.com/video/x3nptw_clip", "http://cdn.example.com/sd.mp4", "Dm clip",
                 "www.dailymotion.com/video/x3nptw_clip", "var flashvars = {\"hqURL\":\"http:\\/\\/cdn.example.com\\/hq.mp4\",\"sdURL\":\"http:\\/\\/cdn.example.com\\/sd.mp4\",\"videoTitle\":\"Dm clip\"};");
+            yield return Site("http://www.dailymotion.com/swf?relatedvideoId=x1&videoId=x3nptw", "http://cdn.example.com/sd.mp4", "Dm clip",
+                "www.dailymotion.com/video/x3nptw", "var flashvars = {\"sdURL\":\"http:\\/\\/cdn.example.com\\/sd.mp4\",\"videoTitle\":\"Dm clip\"};");
             yield return Site("http://vimeo.com/123", "http://cdn.example.com/vimeo.mp4", "Vimeo clip",
                 "vimeo.com/123", "{config:{\"video\":{\"id\":123,\"title\":\"Vimeo clip\"},\"signature\":\"s1\",\"timestamp\":99,\"files\":{\"h264\":[\"sd\",\"hd\"]}}};",
                 "player.vimeo.com/play_redirect?clip_id=123&sig=s1&time=99&quality=sd&type=moogaloop_local&embed_location=", "redirect:http://cdn.example.com/vimeo.mp4");
@@ -153,6 +173,9 @@ namespace Tests {
                 + "<media:title>SF clip</media:title><media:description>d</media:description></item></rss>");
             yield return Site("http://www.tangle.com/view_video?v=AbC", "http://cdn.example.com/tangle.flv", "Tangle clip",
                 "www.tangle.com/view_video?v=AbC", "<meta property=\"og:title\" content=\"Tangle clip\" /><meta property=\"og:description\" content=\"d\" />",
+                "www.godtube.com/resource/mediaplayer/abc.xml", "<playlist><file>http://cdn.example.com/tangle.flv</file></playlist>");
+            yield return Site("http://www.tangle.com/view_video?v=AbC&ref=1", "http://cdn.example.com/tangle.flv", "Tangle clip",
+                "www.tangle.com/view_video?v=AbC&ref=1", "<meta property=\"og:title\" content=\"Tangle clip\" />",
                 "www.godtube.com/resource/mediaplayer/abc.xml", "<playlist><file>http://cdn.example.com/tangle.flv</file></playlist>");
             yield return Site("http://www.xtube.com/watch.php?v=1", "http://cdn.example.com/swf/xt.flv", "unknown",
                 "www.xtube.com/watch.php?v=1", "so_s.addVariable(\"user_id\", \"u1\");so_s.addVariable(\"clip_id\", \"c1\");"

@@ -281,13 +281,15 @@ namespace MovieFinder {
                         req.CookieContainer.Add(siteCookie);
                     }
                 }
-                Stream dataStream = req.GetResponse().GetResponseStream();
-                if (dataStream == null) throw new InvalidOperationException();
-                StreamReader streamReader = new StreamReader(dataStream);
-                string result = streamReader.ReadToEnd();
-                streamReader.Close();
-                dataStream.Close();
-                return result;
+                using (WebResponse response = req.GetResponse()) {
+                    Stream dataStream = response.GetResponseStream();
+                    if (dataStream == null) throw new InvalidOperationException();
+                    StreamReader streamReader = new StreamReader(dataStream);
+                    string result = streamReader.ReadToEnd();
+                    streamReader.Close();
+                    dataStream.Close();
+                    return result;
+                }
             }
             catch (Exception) { throw; }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Xml;
@@ -12,7 +13,8 @@ namespace MovieFinder.ExtendedSolutions {
             if (string.IsNullOrEmpty(id)) {
                 //Если идентификатора в строке нет, то это ссылка на список, а не на файл
                 string fpl = new Regex("fpl=(\\d+?)\\D").Match(pageContent).Groups[1].Value;
-                return string.IsNullOrEmpty(fpl) ? null : GenerateMovie("id=" + GetId(fpl));
+                if (!string.IsNullOrEmpty(fpl)) id = GetId(fpl);
+                return string.IsNullOrEmpty(id) ? null : GenerateMovie("id=" + id);
             }
             else return GenerateMovie("id=" + id);
         }
@@ -21,8 +23,9 @@ namespace MovieFinder.ExtendedSolutions {
             try {
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
-                WebClient wc = new WebClient();
-                doc.Load(wc.OpenRead("http://crackle.com/app/Playlist.ashx?id=" + fpl));
+                using (WebClient wc = new WebClient())
+                using (Stream stream = wc.OpenRead("http://crackle.com/app/Playlist.ashx?id=" + fpl))
+                    doc.Load(stream);
                 string tnAttributeValue = doc.ChildNodes[1].Attributes["tn"].Value;
                 string currentFileId = new Regex(@"\d{7}").Match(tnAttributeValue).Value;
                 return currentFileId;
@@ -39,8 +42,9 @@ namespace MovieFinder.ExtendedSolutions {
                     Movie result = new Movie();
                     XmlDocument doc = new XmlDocument();
                     doc.XmlResolver = null;
-                    WebClient wc = new WebClient();
-                    doc.Load(wc.OpenRead("http://crackle.com/App/VidDetails.ashx?flags=-1&" + idParam));
+                    using (WebClient wc = new WebClient())
+                    using (Stream stream = wc.OpenRead("http://crackle.com/App/VidDetails.ashx?flags=-1&" + idParam))
+                        doc.Load(stream);
                     int m = int.Parse(doc.ChildNodes[1].Attributes["m"].Value) + 1;
                     result.MovieUrl = "http://media" + (m > 9 ? m.ToString() : "0" + m.ToString()) + ".crackle.com/"
                                  + doc.ChildNodes[1].Attributes["p"].Value + "c400.flv";

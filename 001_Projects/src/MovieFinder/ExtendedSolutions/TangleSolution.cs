@@ -10,7 +10,7 @@ namespace MovieFinder.ExtendedSolutions
     /// </summary>
     public class TangleSolution : IExtendedSiteSolution
     {
-        private static readonly Regex idRegex = new Regex("v=(\\S+)(?:$|&)", RegexOptions.Compiled);
+        private static readonly Regex idRegex = new Regex("v=(\\S+?)(?:$|&)", RegexOptions.Compiled);
         private static readonly Regex titleRegex = new Regex("<meta\\s+?property=\"og:title\"\\s+?content=\"(.+?)\"\\s*?/>", RegexOptions.Singleline | RegexOptions.Compiled);
         private static readonly Regex descriptionRegex = new Regex("<meta\\s+?property=\"og:description\"\\s+?content=\"(.+?)\"\\s*?/>", RegexOptions.Singleline | RegexOptions.Compiled);
 
@@ -33,7 +33,8 @@ namespace MovieFinder.ExtendedSolutions
             var document = new XmlDocument();
             var request = (HttpWebRequest)WebRequest.Create(rss);
             request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
-            document.Load(request.GetResponse().GetResponseStream());
+            using (WebResponse response = request.GetResponse())
+                document.Load(response.GetResponseStream());
 
             // All Is Well.  Return the movie.
             var result = new Movie();

@@ -48,9 +48,9 @@ namespace MovieFinder.ExtendedSolutions
                 stream.Write(String.Format("user_id={0}&clip_id={1}&video_id={2}", userID, clipID, videoID));
                 stream.Close();
 
-                var reader = new StreamReader(request.GetResponse().GetResponseStream());
-
-                string result = reader.ReadToEnd();
+                string result;
+                using (var reader = new StreamReader(request.GetResponse().GetResponseStream()))
+                    result = reader.ReadToEnd();
 
                 string filename = new Regex("filename=(.+?)(?:&|$)").Match(result).Groups[1].Value;
 
