@@ -84,6 +84,11 @@ namespace Tests {
         }
 
         [Fact]
+        public void Downloader_StoppedBeforeItsClientIsMade_DoesNotThrow() {
+            new Downloader("http://cdn.example.com/clip.flv", FormatById(3), null, folder, "clip", delegate { }, delegate { }, 0, delegate { }).StopDownloading();
+        }
+
+        [Fact]
         public void Converter11_SameFileInAndOut_EndsAtOnceWithoutTouchingIt() {
             string clip = MakeClip(Path.Combine(folder, "clip.flv"), 1);
             DateTime written = File.GetLastWriteTimeUtc(clip);

@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ClipExtractor.Business.Multimedia;
+using ClipExtractor.Business.Multimedia.ClipConverting.Util;
 using ClipExtractor.Shared.Utilities;
 using Converter;
 using Converter.Formats;
@@ -265,21 +266,45 @@ namespace Tests {
         [Fact]
         public void ConvertFiles_DroppedFilesOfSupportedTypesAreConvertedIntoTheFolder() {
             string clip = ConverterTests.MakeClip(Path.Combine(folder, "clip.avi"), 1);
+            string mpeg = ConverterTests.MakeClip(Path.Combine(folder, "old.mpeg"), 1);
             string output = Directory.CreateDirectory(Path.Combine(folder, "out")).FullName;
             FormMain form = Open();
             try {
                 Get<RibbonButton>(form, "ribbonButtonFilesFormats").DropDownItems[4].PerformClick();
                 Get<RibbonTextBox>(form, "ribbonTextBoxFilesSaveTo").TextBoxText = output;
-                DataObject files = new DataObject(DataFormats.FileDrop, new[] { clip, Path.Combine(folder, "notes.txt") });
+                DataObject files = new DataObject(DataFormats.FileDrop, new[] { clip, mpeg, Path.Combine(folder, "notes.txt") });
                 Call(form, "DataGridViewFilesDragDropHandler", form, new DragEventArgs(files, 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
                 List<Movie> list = (List<Movie>)Get<BindingSource>(form, "fs").DataSource;
-                Assert.Single(list);
+                Assert.Equal(2, list.Count);
 
                 Get<RibbonButton>(form, "ribbonButtonStartConvert").PerformClick();
                 WaitFor(() => messages.Contains("Conversion completed"));
                 Assert.Equal(100, list[0].Progress);
                 Assert.Equal(Path.Combine(output, "clip.mp4"), list[0].TargetFilePath);
                 Assert.True(File.Exists(list[0].TargetFilePath));
+                Assert.True(File.Exists(Path.Combine(output, "old.mp4")));
+            } finally {
+                form.SafeExitHandler();
+            }
+        }
+
+        [Fact]
+        public void Lists_FolderGoneBeforeItsTurn_StopWithStartAndClearReady() {
+            XmlUtilities.SaveDefaultSettings(new DefaultSettings { DownloadAutoStart = true, DownloadSaveInPath = Path.Combine(folder, "gone"), ConversionSaveInPath = folder });
+            FormMain form = Open();
+            try {
+                using (LocalWeb web = new LocalWeb()) {
+                    web.Pages.Add("www.youtube.com/watch?v=abc", Page);
+                    form.AddUrl("http://www.youtube.com/watch?v=abc");
+                    WaitFor(() => Downloads(form).Count == 1);
+                }
+                Assert.True(Get<RibbonButton>(form, "ribbonButtonClearDownloads").Enabled);
+
+                DataObject files = new DataObject(DataFormats.FileDrop, new[] { Path.Combine(folder, "gone", "clip.avi") });
+                Call(form, "DataGridViewFilesDragDropHandler", form, new DragEventArgs(files, 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
+                Get<RibbonButton>(form, "ribbonButtonStartConvert").PerformClick();
+                Assert.True(Get<RibbonButton>(form, "ribbonButtonClearList").Enabled);
+                Assert.True(Get<RibbonButton>(form, "ribbonButtonStartConvert").Enabled);
             } finally {
                 form.SafeExitHandler();
             }

@@ -149,7 +149,7 @@ namespace Converter {
 		/// Stops the downloading.
 		/// </summary>
 		public void StopDownloading(){
-			if( !isConverting ){
+			if( !isConverting && downloadClient != null ){
 				downloadClient.CancelAsync();
 			} else if (converter != null) {
 				converter.StopConversion();

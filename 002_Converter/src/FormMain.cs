@@ -730,6 +730,9 @@ namespace Converter
                     
                     if (path == string.Empty || !Directory.Exists(path))
                     {
+                        downloadInProgress = false;
+                        ribbonButtonClearDownloads.Enabled = true;
+                        ribbonButtonStartDownload.Enabled = !AutomaticallyStartDownload;
                         return;
                     }                    
 
@@ -1178,6 +1181,9 @@ namespace Converter
 
                     if (path == string.Empty || !Directory.Exists(path))
                     {
+                        conversionInProgress = false;
+                        ribbonButtonClearList.Enabled = true;
+                        ribbonButtonStartConvert.Enabled = !AutomaticallyStartConversion;
                         return;
                     }
 
@@ -1782,7 +1788,7 @@ namespace Converter
                     break;
                 }
             }
-            if (!retVal && new FileInfo(file).Extension.ToLower().Equals(".mkv"))
+            if (!retVal && (new FileInfo(file).Extension.ToLower().Equals(".mkv") || new FileInfo(file).Extension.ToLower().Equals(".mpeg")))
             {
                 retVal = true;
             }
