@@ -1779,20 +1779,7 @@ namespace Converter
 
         private bool IsFileAllowedForDrop(string file)
         {            
-            bool retVal = false;
-            foreach (AdvancedFormat format in AdvancedFormatCollection.Instance)
-            {
-                if (format.Extension == new FileInfo(file).Extension.ToLower())
-                {
-                    retVal = true;
-                    break;
-                }
-            }
-            if (!retVal && (new FileInfo(file).Extension.ToLower().Equals(".mkv") || new FileInfo(file).Extension.ToLower().Equals(".mpeg")))
-            {
-                retVal = true;
-            }
-            return retVal;            
+            return FileIsCorrect(new FileInfo(file).Extension);
         }
 
         private void DataGridViewFilesDragEnterHandler(object sender, DragEventArgs e)
